@@ -8,7 +8,6 @@
  */
 
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// Moves the launched particle: it sums pulls and pushes from charges in range, reflects off walls,
