@@ -164,10 +164,11 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void Next(){ // 进入下一关
+		bool wasLast = ProgressManager.getCurrentLevelNo () == ProgressManager.getMaxLevelNo ();
 		ProgressManager.incrementCurrentLevel ();
 		// After the last level the game returns to level select instead of loading a scene past
 		// the end.
-		if (ProgressManager.getCurrentLevelNo () == ProgressManager.getMaxLevelNo ())
+		if (wasLast)
 			Initiate.Fade ("LevelSelect", Color.black, 3.0f);
 		else
 			Initiate.Fade ("LV" + ProgressManager.getCurrentLevelNo ().ToString (), Color.black, 3.0f);
@@ -188,18 +189,12 @@ public class GameManager : MonoBehaviour {
 		ProgressManager.setShowMap();
 
 		if (ProgressManager.getIsShowMap()){
-			// Finds only active objects, so once maps are hidden they cannot be found here to show
-			// again.
-			GameObject[] maps = GameObject.FindGameObjectsWithTag("map");
-			foreach (GameObject gameObject in maps){
-				gameObject.SetActive (true);
-			}
+			Mapx.SetActive (true);
+			Mapy.SetActive (true);
 		}
 		else{
-			GameObject[] maps = GameObject.FindGameObjectsWithTag("map");
-			foreach (GameObject gameObject in maps){
-				gameObject.SetActive(false);
-			}
+			Mapx.SetActive (false);
+			Mapy.SetActive (false);
 		}
 		return;
 	}

@@ -211,6 +211,38 @@ public class JobTests : World
 	}
 
 	[Fact]
+	public void NavigationFadesToTheRightScene()
+	{
+		ProgressManager.setCurrentLevelNo(22);
+		Load("LV22");
+		Fade(Game.Next);
+		Assert.Equal("LV23", Scene);
+		Fade(Game.ReLoad);
+		Assert.Equal("LV23", Scene);
+		Fade(Game.ClearBlackboard);
+		Assert.Equal("LV23", Scene);
+		Fade(Game.Next);
+		Assert.Equal("LevelSelect", Scene);
+		Load("LV1");
+		Fade(Game.Pre);
+		Assert.Equal("LevelSelect", Scene);
+	}
+
+	[Fact]
+	public void AxesToggleHidesAndShowsAndIsKept()
+	{
+		Load("LV1");
+		Game.OnClickShowMap();
+		Assert.False(Game.Mapx.activeSelf || Game.Mapy.activeSelf);
+		Game.OnClickShowMap();
+		Assert.True(Game.Mapx.activeSelf && Game.Mapy.activeSelf);
+		ProgressManager.setShowMap();
+		Load("LV1");
+		Game.OnClickShowMap();
+		Assert.True(Game.Mapx.activeSelf && ProgressManager.getIsShowMap());
+	}
+
+	[Fact]
 	public void GridHasALineNamedByEachCoordinate()
 	{
 		Load("LV1");
