@@ -84,7 +84,7 @@ public static class Program
 		}
 		palette.OnEndDrag(null);
 		Engine.Frame();
-		Console.WriteLine(type + " dropped at " + target + ": " + (placed == null ? "none on the board" : "snapped to " + placed.transform.position));
+		Console.WriteLine(type + " dropped at " + target + ": " + (placed == null ? "removed" : "snapped to " + placed.transform.position));
 		Counts();
 		return placed;
 	}

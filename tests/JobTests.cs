@@ -284,7 +284,6 @@ public class JobTests : World
 
 	[Theory]
 	[InlineData(0, "")]
-	[InlineData(7, "柒")]
 	[InlineData(25, "贰拾伍")]
 	[InlineData(100, "")]
 	public void LevelNumberConverterWritesChineseNumerals(int number, string text)

@@ -89,13 +89,12 @@ namespace UnityEngine
 
 	public struct ContactPoint
 	{
-		public Vector3 point, normal;
+		public Vector3 normal;
 	}
 
 	public class Collision
 	{
 		public GameObject gameObject;
-		public Collider collider;
 		public ContactPoint[] contacts;
 	}
 
@@ -163,7 +162,7 @@ namespace UnityEngine
 
 		static Collision Contact(Collider other, Vector3 normal)
 		{
-			return new Collision { gameObject = other.gameObject, collider = other, contacts = new[] { new ContactPoint { point = other.Centre, normal = normal } } };
+			return new Collision { gameObject = other.gameObject, contacts = new[] { new ContactPoint { normal = normal } } };
 		}
 
 		/// <summary>Colliders on the layers of the mask that lie within radius of the point.</summary>
