@@ -161,8 +161,8 @@ public class DragMove : MonoBehaviour {
 			floory ++;
 		}
 
-		// The first lookup paints green; later ones use PickColor. Find returns null when no line
-		// has that coordinate, for example outside the grid.
+		// The first lookup paints green; later ones use PickColor. Outside the grid no line has that
+		// coordinate, so the last line found stays highlighted.
 		if (m_XLine == null)
 		{
 			m_XLine = GameObject.Find("Canvas/x/" + floorx.ToString());
@@ -171,7 +171,7 @@ public class DragMove : MonoBehaviour {
 			m_XLineRenderer.endColor = Color.green;
 			SoundManager.PlayUIAudioSource("DragMove1");
 		}
-		else if (m_XLine.name != floorx.ToString())
+		else if (m_XLine.name != floorx.ToString() && GameObject.Find("Canvas/x/" + floorx.ToString()) != null)
 		{
 			// Always true at this point; the old line gets its base colour back before the new one
 			// is highlighted.
@@ -208,7 +208,7 @@ public class DragMove : MonoBehaviour {
 			m_YLineRenderer.endColor = Color.green;
 			SoundManager.PlayUIAudioSource("DragMove1");
 		}
-		else if (m_YLine.name != floory.ToString())
+		else if (m_YLine.name != floory.ToString() && GameObject.Find("Canvas/y/" + floory.ToString()) != null)
 		{
 			if (m_YLine != null)
 			{

@@ -146,8 +146,8 @@ public class GameManager : MonoBehaviour {
 			Destroy(m_TestRObj);
 		}
 		State = STATE_SELECTION_LEVEL;
-		Mapx.SetActive (true);
-		Mapy.SetActive (true);
+		Mapx.SetActive (ProgressManager.getIsShowMap ());
+		Mapy.SetActive (ProgressManager.getIsShowMap ());
 		ReadyPanel.SetActive (true);
 		PlayingPanel.SetActive (false);
 		LevelText.SetActive (true);

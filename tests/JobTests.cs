@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -117,7 +118,10 @@ public class JobTests : World
 	[Fact]
 	public void ChargeIsDraggedOutSnappedAndMovedWithTheMouse()
 	{
-		Load("LV1");
+		SceneManager.LoadScene("LV1");
+		// A smaller grid, with lines from x = -4 to 3.
+		Object.FindObjectsOfType<CutUpMap>()[0].columnNum = 4;
+		Engine.Frame();
 		GameObject charge = Program.Place("negative", new Vector3(2.4f, 1.2f, 0));
 		Assert.Equal(new Vector3(2, 1, 0), charge.transform.position);
 		Assert.Equal(0, SettingManager.getNegativeNum());
@@ -135,6 +139,17 @@ public class JobTests : World
 		// An exact .5 goes down.
 		Assert.Equal(new Vector3(-2, 3, 0), charge.transform.position);
 		Assert.False(Game.DeletePanel.activeSelf);
+
+		// Dragged past the last line, the charge still snaps there and the highlight is cleared.
+		Input.mousePosition = Camera.main.WorldToScreenPoint(charge.transform.position);
+		Input.SetMouseButton(0, true);
+		Engine.Frame();
+		Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(4.6f, 3, 0));
+		Engine.Frames(2);
+		Input.SetMouseButton(0, false);
+		Engine.Frames(2);
+		Assert.Equal(new Vector3(5, 3, 0), charge.transform.position);
+		Assert.Equal(SettingManager.weakLineColor, GameObject.Find("Canvas/x/-2").GetComponent<LineRenderer>().startColor);
 	}
 
 	[Theory]
