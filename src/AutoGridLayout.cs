@@ -55,6 +55,6 @@ public class AutoGridLayout : GridLayoutGroup
                         - (columnCount - 1) * spacing.x
                         - (padding.right + padding.left);
         
-        cellSize = new Vector2((float)cellWidth / columnCount, cellHeight / rowCount);
+        cellSize = new Vector2(cellWidth / columnCount, cellHeight / rowCount);
     }
 }

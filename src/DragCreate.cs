@@ -26,14 +26,14 @@ public class DragCreate : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDr
 				// handlers do nothing.
 				if (SettingManager.getPositiveNum() > 0){
 					SettingManager.addPositive();
-					go = GameObject.Instantiate(sourceObj) as GameObject;
+					go = GameObject.Instantiate(sourceObj);
 					goDragMove = go.GetComponent<DragMove>();
 				}
 				break;
 			case "negative":
 				if (SettingManager.getNegativeNum() > 0){
 					SettingManager.addNegative();
-					go = GameObject.Instantiate(sourceObj) as GameObject;
+					go = GameObject.Instantiate(sourceObj);
 					goDragMove = go.GetComponent<DragMove>();
 				}
 				break;

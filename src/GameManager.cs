@@ -116,7 +116,7 @@ public class GameManager : MonoBehaviour {
 		if (ResetObj != null) {
 			// The reset object is copied and the source hidden, so RePlay can restore it by
 			// destroying the copy.
-			m_TestRObj = (GameObject)Instantiate(ResetObj);
+			m_TestRObj = Instantiate(ResetObj);
 			ResetObj.SetActive(false);
 		}
 		m_Hero.SetActive (false); // 隐藏原来粒子
