@@ -71,13 +71,13 @@ public class Attrating : MonoBehaviour
 					// Inverse-square strength: with m_Factor 4 at distance 2 the magnitude is 1
 					// per second of scaled time. A charge at the same point gives distance zero
 					// and an infinite value.
-					float dis = m_Factor / Mathf.Pow (Vector3.Distance (p.transform.position, transform.position), 2);
-					sum_force += dis * Time.deltaTime * dir;
+					float strength = m_Factor / Mathf.Pow (Vector3.Distance (p.transform.position, transform.position), 2);
+					sum_force += strength * Time.deltaTime * dir;
 				}
 				if (p.tag == "positive") { // 遇到正粒子，受到排斥
 					Vector3 dir = (p.transform.position - transform.position).normalized;
-					float dis = m_Factor / Mathf.Pow (Vector3.Distance (p.transform.position, transform.position), 2);
-					sum_force += -dis * Time.deltaTime * dir;
+					float strength = m_Factor / Mathf.Pow (Vector3.Distance (p.transform.position, transform.position), 2);
+					sum_force += -strength * Time.deltaTime * dir;
 				}
 			}
 			m_rigidbody.AddForce (sum_force);

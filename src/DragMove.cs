@@ -12,7 +12,7 @@ public class DragMove : MonoBehaviour {
 	LineRenderer m_XLineRenderer;
 	GameObject m_YLine;
 	LineRenderer m_YLineRenderer;
-	bool Forbiiden = false;
+	bool Forbidden = false;
 	Color PickColor;
 	// Use this for initialization
 	void Start () {
@@ -60,7 +60,7 @@ public class DragMove : MonoBehaviour {
 		{
 			Remove();
 		}
-		else if (Forbiiden)
+		else if (Forbidden)
 		{
 			Remove();
 		}
@@ -76,7 +76,7 @@ public class DragMove : MonoBehaviour {
 		// red until the charge leaves it.
 		if(other.tag == "end" || other.tag == "forbidden")
 		{
-			Forbiiden = true;
+			Forbidden = true;
 			PickColor = SettingManager.unvalidLineColor;
 		}
 	}
@@ -85,7 +85,7 @@ public class DragMove : MonoBehaviour {
 	{
 		if (other.tag == "end" || other.tag == "forbidden")
 		{
-			Forbiiden = false;
+			Forbidden = false;
 			PickColor = SettingManager.validLineColor;
 		}
 	}
