@@ -4,8 +4,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of shared/DESIGN.md, in its order, then the rules the jobs rest on.</summary>
-public class JobTests : World
+/// <summary>One test for each part of play, in the order a player meets it, then the rules they rest on.</summary>
+public class GameTests : World
 {
 	[Fact]
 	public void StartUpPlaysMusicThenFadesToTheCurrentLevel()
